@@ -7,11 +7,6 @@
  * and credentials, then call modem. Two validators turn Wi-Fi and DSL input into numeric result
  * codes, with 0 meaning the input passed every check.
  */
-using Owaspr.Components.Network;
-using welvebexCommon;
-using brateLix.Classes;
-using brateLix.customDialogs;
-using brateLix.socketcomm;
 using System;
 using System.IO;
 using System.Drawing;
@@ -19,8 +14,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Media;
 using System.Reflection;
-using welvebexUtilities.Classes;
-using XGConnect;
 
 namespace brateLix
 {

@@ -17,7 +17,6 @@ using Point = System.Drawing.Point;
 using brateLix.Properties;
 using brateLix.comm;
 using brateLix.utlities;
-using brateLix.WCF;
 
 namespace brateLix {
     /// <summary>

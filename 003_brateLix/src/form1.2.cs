@@ -1,5 +1,4 @@
 using brateLix.config;
-using brateLix.customDialogs;
 using brateLix.utlities;
 using System;
 using System.Linq;

@@ -2,7 +2,7 @@
  * Pairs a TrafficClass value with a usage amount as plain settable properties, with no check on
  * the long's sign or range.
  */
-using AAACommon.Constant;
+using static AAACommon.Constant;
 
 namespace AAACommon.Dto
 {

@@ -8,7 +8,6 @@
 using System;
 using System.Windows.Forms;
 using brateLix.utlities;
-using avmon;
 
 
 namespace brateLix.config

@@ -7,7 +7,6 @@
  */
 using System;
 using brateLix.utlities;
-using avmon;
 using System.Threading;
 using System.Windows.Forms;
 

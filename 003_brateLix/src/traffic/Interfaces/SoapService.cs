@@ -5,7 +5,7 @@
  * the billing period into Persian words. Authenticate must succeed before the data methods run,
  * because otherwise there is no channel.
  */
-using AAACommon.Constant;
+using static AAACommon.Constant;
 using AAACommon.Dto;
 using AuthCommon;
 using brateLix.Model;
