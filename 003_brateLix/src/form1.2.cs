@@ -590,7 +590,7 @@ namespace brateLix
             enableAll(false); //Disable all gui's buttons so the user can not submit another request until this one resolve
             string ssid = txtSsid.Text;
             string key = txtWifiKey.Text;
-            int channel = globalData.getChannel();
+            int channel = int.TryParse(dropDownWirelessChannel.Text, out int chosenChannel) ? chosenChannel : -1;
             string username = null;
             string password = null;
             string nic = null;

@@ -20,6 +20,7 @@ namespace brateLix.config
 				case "TP-LINK TD-W8901N":
 				case "TP-LINK TD-W8901G":
 				case "TP-LINK TD-w8961N":
+				case "TP-LINK TD-W8961N":
 				case "TP-LINK TD-W8961ND":
 				case "TP-LINK TD-W8151N":
 					modem=new ModemTypeA();

@@ -212,7 +212,7 @@ namespace brateLix.traffic.Interfaces
         {
             var bind = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
             bind.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
-            var ep = new EndpointAddress(@"https://publicservice.isp.example:9000/Services/requestManager");
+            var ep = new EndpointAddress(new brateLix.utlities.Url().get("requestManager"));
             var port = new ChannelFactory<IServices>(bind, ep);
             port.Credentials.UserName.UserName = username;
             port.Credentials.UserName.Password = password;
