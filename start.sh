@@ -1,0 +1,27 @@
+#!/usr/bin/env bash
+# Starts brateLix with its stand-ins (stubs/): installs what is missing, builds, starts each
+# stand-in on 127.0.0.1, points the program's settings at them, runs the window with stubs/bin
+# first on PATH, and stops the stand-ins it started when the window closes.
+set -e
+cd "$(dirname "$0")"
+top=$(pwd)
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v openssl >/dev/null || ! command -v traceroute >/dev/null; then
+    apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends \
+        mono-devel libmono-system-windows-forms4.0-cil xvfb xauth traceroute openssl >/dev/null
+fi
+export NUGET_CERT_REVOCATION_MODE=offline
+dotnet build -nologo -v q 003_brateLix/brateLix.csproj
+bin="$top/003_brateLix/bin/Debug/net48"
+export STUBS_STATE_DIR=${STUBS_STATE_DIR:-/tmp/bratelix-stubs}
+mkdir -p "$STUBS_STATE_DIR"
+pids=()
+trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
+
+# --- stand-ins: each starts here and adds its PID to pids ---
+
+# --- settings: point the program at this machine ---
+python3 stubs/settings.py "$bin/brateLix.exe.config" \
+    modemIpAddress=[default]
+
+cd "$bin"
+PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all mono brateLix.exe
