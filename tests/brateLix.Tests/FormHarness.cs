@@ -21,6 +21,21 @@ namespace brateLix.Tests
         private readonly Queue<string> answers = new Queue<string>();
         private volatile bool closed;
 
+        /// <summary>
+        /// Puts the stand-ins of Windows' tools (stubs/bin) first on PATH, as the start command does.
+        /// </summary>
+        static FormHarness()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !System.IO.Directory.Exists(System.IO.Path.Combine(dir, "stubs")))
+                dir = System.IO.Path.GetDirectoryName(dir.TrimEnd('/'));
+            Stubs = System.IO.Path.Combine(dir, "stubs");
+            Environment.SetEnvironmentVariable("PATH", System.IO.Path.Combine(Stubs, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>The stubs/ folder of this checkout.</summary>
+        public static readonly string Stubs;
+
         public FormHarness()
         {
             var shown = new ManualResetEventSlim();
