@@ -31,6 +31,12 @@ namespace brateLix.Tests
                 dir = System.IO.Path.GetDirectoryName(dir.TrimEnd('/'));
             Stubs = System.IO.Path.Combine(dir, "stubs");
             Environment.SetEnvironmentVariable("PATH", System.IO.Path.Combine(Stubs, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
+            // Every server the program reaches is on this machine; no name is looked up elsewhere.
+            foreach (string name in new[] { "rasana", "welvebex", "google", "shatelland", "welvebexDns1", "globalDns2", "modemIpAddress" })
+                Setting(name, "127.0.0.1");
+            Setting("updateServerUrl", "http://127.0.0.1:8931/version.txt");
+            Setting("downloadServerUrl", "http://127.0.0.1:8931/download.bin");
+            Setting("requestManager", "https://127.0.0.1:9000/Services/requestManager");
         }
 
         /// <summary>The stubs/ folder of this checkout.</summary>
