@@ -19,9 +19,16 @@ trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 
 # --- stand-ins: each starts here and adds its PID to pids ---
 
+# Windows' tools (stubs/bin over stubs/wintools.py, nothing to start): a fresh simulated computer,
+# and Mono's machine registry (the automatic update policy) beside it instead of /etc/mono
+python3 stubs/wintools.py reset
+export MONO_REGISTRY_PATH="$STUBS_STATE_DIR/registry"
+
 # --- settings: point the program at this machine ---
 python3 stubs/settings.py "$bin/brateLix.exe.config" \
-    modemIpAddress=[default]
+    modemIpAddress=[default] \
+    welvebexDns1=127.0.0.1 globalDns2=127.0.0.1 google=127.0.0.1 shatelland=127.0.0.1 \
+    rasana=127.0.0.1 welvebex=127.0.0.1 updateServerUrl=http://127.0.0.1:8931/version.txt
 
 cd "$bin"
 PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all mono brateLix.exe

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Stands in for the Windows computer that brateLix repairs: its network cards, firewall, DNS
 client service, Wi-Fi profiles and control panel. The tools in stubs/bin (netsh.exe, ipconfig.exe,
-cmd.exe, tracert.exe, net.exe, control.exe, updater.exe) are thin wrappers over this module; they
+cmd.exe, tracert.exe, net.exe, control.exe) are thin wrappers over this module; they
 read and change one state file, $STUBS_STATE_DIR/windows.json (default /tmp/bratelix-stubs), and
 print what the Windows tool prints. A static address or DNS server is only stored, never applied
 to this machine.
@@ -32,7 +32,7 @@ def default():
             "firewall": {"Domain": "ON", "Private": "ON", "Public": "ON"},
             "dnscache": "running", "dnsFlushes": 0, "winsockResets": 0,
             "profiles": {"WELVEBEX": {"ssid": "WELVEBEX", "authentication": "WPA2PSK", "key": "welvebex2014"}},
-            "applets": [], "updaterRuns": []}
+            "applets": []}
 
 
 class State:
@@ -285,12 +285,6 @@ def net(args):
 def control(args):
     with State() as s:
         s["applets"].append(" ".join(args))
-    return [], 0
-
-
-def updater(args):
-    with State() as s:
-        s["updaterRuns"].append(os.getcwd())
     return [], 0
 
 
