@@ -13,7 +13,10 @@ namespace brateLix.utlities
         /// </summary>
         public string get(string key)
         {
-            return ConfigurationManager.AppSettings[key];
+            // Read from the file each time: the settings dialog saves it while the program runs,
+            // and under Mono ConfigurationManager.RefreshSection does not renew AppSettings.
+            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key];
+            return setting == null ? null : setting.Value;
         }
     }
 }

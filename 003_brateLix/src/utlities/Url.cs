@@ -13,7 +13,10 @@ namespace brateLix.utlities
         /// </summary>
         public string get(string name)
         {
-            return ConfigurationManager.AppSettings[name];
+            // Read from the file each time, so that a change to it counts while the program runs
+            // (under Mono ConfigurationManager.RefreshSection does not renew AppSettings).
+            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[name];
+            return setting == null ? null : setting.Value;
         }
     }
 }
