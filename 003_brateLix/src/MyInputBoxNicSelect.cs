@@ -22,6 +22,8 @@ namespace brateLix
                 ComboBox list = new ComboBox { Location = new Point(12, 76), Size = new Size(396, 24), DropDownStyle = ComboBoxStyle.DropDownList };
                 list.Items.AddRange(cards);
                 box.Controls.Add(list);
+                // Above the message label, which spans the dialog's top and would hide it.
+                list.BringToFront();
                 box.AcceptButton = box.addButton(ok, DialogResult.OK, 0);
                 if (box.ShowDialog() != DialogResult.OK || list.SelectedItem == null)
                 {

@@ -21,6 +21,8 @@ namespace brateLix
             {
                 TextBox input = new TextBox { Location = new Point(12, 76), Size = new Size(396, 24), RightToLeft = RightToLeft.No };
                 box.Controls.Add(input);
+                // Above the message label, which spans the dialog's top and would hide it.
+                input.BringToFront();
                 box.AcceptButton = box.addButton(ok, DialogResult.OK, 0);
                 if (box.ShowDialog() != DialogResult.OK || input.Text.Trim().Length < 1)
                 {
