@@ -3,6 +3,7 @@
  * program's configuration file, where Option reads them; "[default]" means automatic.
  */
 using System.Configuration;
+using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -31,6 +32,8 @@ namespace brateLix
                     inputs[i] = new TextBox { Name = keys[i], Text = setting == null ? "[default]" : setting.Value, Location = new Point(12, 12 + i * 34), Size = new Size(270, 24), RightToLeft = RightToLeft.No };
                     box.Controls.Add(inputs[i]);
                 }
+                // MyDialog's (empty) message label spans the fields: put it behind them.
+                box.Controls[0].SendToBack();
                 box.AcceptButton = box.addButton("ذخیره", DialogResult.OK, 0);
                 box.CancelButton = box.addButton("انصراف", DialogResult.Cancel, 1);
                 if (box.ShowDialog() != DialogResult.OK)
@@ -42,7 +45,11 @@ namespace brateLix
                     config.AppSettings.Settings.Remove(keys[i]);
                     config.AppSettings.Settings.Add(keys[i], inputs[i].Text.Trim());
                 }
-                config.Save(ConfigurationSaveMode.Modified);
+                // Written beside the file and put in its place in one step: under Mono a save that
+                // meets a read of the file (Option and Url read it anew each time) empties it.
+                File.Delete(config.FilePath + ".new"); // SaveAs writes over an old file without shortening it
+                config.SaveAs(config.FilePath + ".new", ConfigurationSaveMode.Modified);
+                File.Replace(config.FilePath + ".new", config.FilePath, null);
                 ConfigurationManager.RefreshSection("appSettings");
             }
         }

@@ -111,7 +111,11 @@ namespace brateLix.Tests
             Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             config.AppSettings.Settings.Remove(key);
             config.AppSettings.Settings.Add(key, value);
-            config.Save(ConfigurationSaveMode.Modified);
+            // Beside the file, then in its place in one step: under Mono a save that meets a read of
+            // the file (Option and Url read it anew each time) empties it.
+            System.IO.File.Delete(config.FilePath + ".new"); // SaveAs writes over an old file without shortening it
+            config.SaveAs(config.FilePath + ".new", ConfigurationSaveMode.Modified);
+            System.IO.File.Replace(config.FilePath + ".new", config.FilePath, null);
             ConfigurationManager.RefreshSection("appSettings");
         }
 

@@ -105,6 +105,16 @@ namespace brateLix.Tests
             h.OnUi(() => h.Get<RadioButton>(ask ? "radioAskBeforeChange" : "radio").Checked = true);
         }
 
+        /// <summary>True when no label of the dialog lies over one of its controls of type T (the user can reach them).</summary>
+        static bool Uncovered<T>(Form f)
+        {
+            foreach (Control c in f.Controls)
+                foreach (Control l in f.Controls)
+                    if (c is T && l is Label && l.Bounds.IntersectsWith(c.Bounds) && f.Controls.GetChildIndex(l) < f.Controls.GetChildIndex(c))
+                        return false;
+            return true;
+        }
+
         /// <summary>Waits until a modal dialog of type T is open, then lets fill change it on the UI thread.</summary>
         void OnDialog(string type, Action<Form> fill)
         {
@@ -334,8 +344,10 @@ namespace brateLix.Tests
         public void SettingsDialogSavesModemAddressAndLoginUsedByModemJob()
         {
             h.Form.BeginInvoke((MethodInvoker)(() => h.Call("button11_Click", null, EventArgs.Empty)));
+            bool uncovered = false;
             OnDialog("formSettings", f =>
             {
+                uncovered = Uncovered<TextBox>(f);
                 f.Controls["modemIpAddress"].Text = "127.0.0.3";
                 f.Controls["modemLogin"].Text = "support";
                 ((Button)f.AcceptButton).PerformClick();
@@ -343,6 +355,7 @@ namespace brateLix.Tests
             Func<string> login = () => ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["modemLogin"].Value;
             for (int i = 0; i < 50 && login() != "support"; i++) Thread.Sleep(100);
             Assert.Equal("support", login());
+            Assert.True(uncovered);
             h.Call("threadModemConnectivity");
             Assert.Contains("pinging 127.0.0.3", h.Log);
             Assert.Contains("مودم در دسترس است", h.Log);
@@ -452,10 +465,12 @@ namespace brateLix.Tests
         {
             var check = new Thread(() => h.Call("threadSmartCheck"));
             check.Start();
-            OnDialog("MyInputBoxNicSelect", f => { });
+            bool uncovered = false;
+            OnDialog("MyInputBoxNicSelect", f => uncovered = Uncovered<ComboBox>(f));
             Tools("unplug " + nic);
             h.Answer(nic);
             check.Join();
+            Assert.True(uncovered);
             Assert.EndsWith(message + Environment.NewLine, h.Log);
         }
     }
