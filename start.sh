@@ -19,9 +19,18 @@ trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 
 # --- stand-ins: each starts here and adds its PID to pids ---
 
+# update and download server: the version file (keep one that is there) and a download file
+www="$STUBS_STATE_DIR/www"
+mkdir -p "$www"
+[ -f "$www/version.txt" ] || echo "25,2.4.0,http://127.0.0.1:8931/setup.exe" > "$www/version.txt"
+head -c 8388608 /dev/zero > "$www/download.bin"
+python3 -m http.server --bind 127.0.0.1 8931 --directory "$www" >/dev/null 2>&1 & pids+=($!)
+cp stubs/bin/updater.exe "$bin/updater.exe"
+
 # --- settings: point the program at this machine ---
 python3 stubs/settings.py "$bin/brateLix.exe.config" \
-    modemIpAddress=[default]
+    rasana=127.0.0.1 welvebex=127.0.0.1 google=127.0.0.1 shatelland=127.0.0.1 welvebexDns1=127.0.0.1 globalDns2=127.0.0.1 \
+    updateServerUrl=http://127.0.0.1:8931/version.txt downloadServerUrl=http://127.0.0.1:8931/download.bin
 
 cd "$bin"
 PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all mono brateLix.exe
