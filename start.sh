@@ -18,10 +18,18 @@ pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 
 # --- stand-ins: each starts here and adds its PID to pids ---
+# The account service (My Welvebex): HTTPS SOAP on 127.0.0.1:9000 with a certificate made now;
+# its CA is trusted by this run's mono only, through XDG_CONFIG_HOME below.
+accounts="$STUBS_STATE_DIR/account-service"
+rm -f "$accounts/ready"
+python3 stubs/account_service.py "$accounts" &
+pids+=($!)
+for i in $(seq 100); do [ -e "$accounts/ready" ] && break; sleep 0.1; done
 
 # --- settings: point the program at this machine ---
 python3 stubs/settings.py "$bin/brateLix.exe.config" \
-    modemIpAddress=[default]
+    modemIpAddress=[default] \
+    requestManager=https://127.0.0.1:9000/Services/requestManager
 
 cd "$bin"
-PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all mono brateLix.exe
+PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all XDG_CONFIG_HOME="$accounts/config" mono brateLix.exe

@@ -1,17 +1,20 @@
 #!/usr/bin/env python3
 """Sets appSettings values in a built program's .exe.config (KEY=VALUE ...), leaving the rest of the
 file (such as the SDK's binding redirects) as it is. Used by start.sh to point the program at the
-stand-ins on this machine."""
+stand-ins on this machine. minidom keeps each namespace declaration where it was (ElementTree moves
+the binding redirect's xmlns to the root as ns0, which Mono refuses)."""
 import sys
-import xml.etree.ElementTree as ET
+from xml.dom import minidom
 
 path, pairs = sys.argv[1], sys.argv[2:]
-tree = ET.parse(path)
-settings = tree.getroot().find("appSettings")
+doc = minidom.parse(path)
+settings = doc.getElementsByTagName("appSettings")[0]
 for pair in pairs:
     key, value = pair.split("=", 1)
-    entry = settings.find("add[@key='%s']" % key)
+    entry = next((e for e in settings.getElementsByTagName("add") if e.getAttribute("key") == key), None)
     if entry is None:
-        entry = ET.SubElement(settings, "add", key=key)
-    entry.set("value", value)
-tree.write(path, encoding="utf-8", xml_declaration=True)
+        entry = settings.appendChild(doc.createElement("add"))
+        entry.setAttribute("key", key)
+    entry.setAttribute("value", value)
+with open(path, "w", encoding="utf-8") as f:
+    doc.writexml(f, encoding="utf-8")
