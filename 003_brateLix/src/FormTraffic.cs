@@ -6,6 +6,7 @@
 using System;
 using System.Drawing;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using brateLix.Model;
 using brateLix.traffic.Common;
@@ -38,11 +39,25 @@ namespace brateLix
                 box.Controls.Add(password);
                 box.Controls.Add(result);
                 Button login = box.addButton("ورود", DialogResult.None, 0);
+                // The service is called off the UI thread: Mono's WCF client can stall for its whole
+                // timeout when it retries a call with the credentials from the UI thread.
                 login.Click += delegate (object sender, EventArgs e)
                 {
+                    string name = user.Text.Trim(), pass = password.Text;
+                    login.Enabled = false;
                     result.Text = "";
-                    result.Refresh();
-                    result.Text = FormTraffic.login(new SoapService(), user.Text.Trim(), password.Text);
+                    new Thread(() =>
+                    {
+                        string text = FormTraffic.login(new SoapService(), name, pass);
+                        try
+                        {
+                            box.BeginInvoke((MethodInvoker)delegate { result.Text = text; login.Enabled = true; });
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // the box was closed meanwhile
+                        }
+                    }) { IsBackground = true }.Start();
                 };
                 box.AcceptButton = login;
                 box.CancelButton = box.addButton("بستن", DialogResult.Cancel, 1);
