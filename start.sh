@@ -18,6 +18,13 @@ pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 
 # --- stand-ins: each starts here and adds its PID to pids ---
+# The account service (My Welvebex): HTTPS SOAP on 127.0.0.1:9000 with a certificate made now;
+# its CA is trusted by this run's mono only, through XDG_CONFIG_HOME below.
+accounts="$STUBS_STATE_DIR/account-service"
+rm -f "$accounts/ready"
+python3 stubs/account_service.py "$accounts" &
+pids+=($!)
+for i in $(seq 100); do [ -e "$accounts/ready" ] && break; sleep 0.1; done
 
 # update and download server: the version file (keep one that is there) and a download file
 www="$STUBS_STATE_DIR/www"
@@ -30,7 +37,8 @@ cp stubs/bin/updater.exe "$bin/updater.exe"
 # --- settings: point the program at this machine ---
 python3 stubs/settings.py "$bin/brateLix.exe.config" \
     rasana=127.0.0.1 welvebex=127.0.0.1 google=127.0.0.1 shatelland=127.0.0.1 welvebexDns1=127.0.0.1 globalDns2=127.0.0.1 \
-    updateServerUrl=http://127.0.0.1:8931/version.txt downloadServerUrl=http://127.0.0.1:8931/download.bin
+    updateServerUrl=http://127.0.0.1:8931/version.txt downloadServerUrl=http://127.0.0.1:8931/download.bin \
+    requestManager=https://127.0.0.1:9000/Services/requestManager
 
 cd "$bin"
-PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all mono brateLix.exe
+PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all XDG_CONFIG_HOME="$accounts/config" mono brateLix.exe
