@@ -21,7 +21,7 @@ namespace brateLix.Tests
         {
             Directory.CreateDirectory(Folder);
             File.WriteAllBytes(Path.Combine(Folder, "download.bin"), new byte[4 << 20]);
-            server = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 8931 --directory " + Folder) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+            server = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 8931 --directory " + Folder) { UseShellExecute = false });
             for (int i = 0; i < 50 && !Answers(); i++) Thread.Sleep(100);
         }
 

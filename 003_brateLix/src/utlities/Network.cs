@@ -134,7 +134,20 @@ namespace brateLix.utlities
             return text != null && Regex.IsMatch(text, @"^((25[0-5]|2[0-4][0-9]|1[0-9][0-9]|[1-9]?[0-9])\.){3}(25[0-5]|2[0-4][0-9]|1[0-9][0-9]|[1-9]?[0-9])$");
         }
 
-        public double downloadSpeed(string url) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Downloads the file at url once and returns the speed in kilobytes per second; a failed
+        /// download throws.
+        /// </summary>
+        public double downloadSpeed(string url)
+        {
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            byte[] data;
+            using (System.Net.WebClient client = new System.Net.WebClient())
+            {
+                data = client.DownloadData(url);
+            }
+            return data.Length / 1024.0 / Math.Max(watch.Elapsed.TotalSeconds, 0.001);
+        }
 
         /// <summary>
         /// netsh's address and DNS listing of the card (interface ip show config).
