@@ -18,10 +18,13 @@ pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 
 # --- stand-ins: each starts here and adds its PID to pids ---
+# modem: telnet command line on 127.0.0.1:23, state in $STUBS_STATE_DIR/modem.json
+python3 stubs/modem.py >"$STUBS_STATE_DIR/modem.log" 2>&1 &
+pids+=($!)
 
 # --- settings: point the program at this machine ---
 python3 stubs/settings.py "$bin/brateLix.exe.config" \
-    modemIpAddress=[default]
+    modemIpAddress=127.0.0.1
 
 cd "$bin"
 PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all mono brateLix.exe

@@ -103,12 +103,13 @@ namespace brateLix.config
 				result=result.Substring(0,result.Length-1);
 			}
 			result=result.Trim();
-			// Every run of whitespace, newlines included, becomes a single space.
-			result =System.Text.RegularExpressions.Regex.Replace(result,"\\s+"," ");
+			// Every run of spaces and tabs becomes a single space; the first word of each line
+			// names an interface.
+			result =System.Text.RegularExpressions.Regex.Replace(result,"[ \\t]+"," ");
 			string []lines=result.Split(new char[]{'\n'});
 			foreach(string i in lines)
 			{
-				string []words=i.Split(new char[]{'\n'}); 
+				string []words=i.Trim().Split(new char[]{' '}); 
 				string index=words[0];
 				// Each piece is sent to the interface delete command and followed by a save; the
 				// replies to both are ignored.
