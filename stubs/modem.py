@@ -37,7 +37,7 @@ def factory():
         "active_node": "1",      # A/B: the node the modem uses (last saved)
         "wan_interfaces": {},    # C: "config wan interface" entries by name
         "pvcs": {},              # E: "wan add" connections by "vpi/vci"
-        "wifi": {"ssid": "WELVEBEX", "key": "welvebex1234", "channel": 6, "security": "wpapsk"},
+        "wifi": {"ssid": "WELVEBEX", "key": "welvebex2014", "channel": 6, "security": "wpapsk"},
         "cwmp": {"active": "0", "acs_url": "", "acs_username": "", "acs_password": "",
                  "cpe_path": "", "cpe_port": 7547, "cpe_username": "", "cpe_password": "",
                  "periodic_enable": "0", "periodic_interval": 0},
