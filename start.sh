@@ -18,6 +18,14 @@ pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 
 # --- stand-ins: each starts here and adds its PID to pids ---
+# The account service (My Welvebex): HTTPS SOAP on 127.0.0.1:9000 with a certificate made now;
+# its CA is trusted by this run's mono only, through XDG_CONFIG_HOME below.
+accounts="$STUBS_STATE_DIR/account-service"
+rm -f "$accounts/ready"
+python3 stubs/account_service.py "$accounts" &
+pids+=($!)
+for i in $(seq 100); do [ -e "$accounts/ready" ] && break; sleep 0.1; done
+
 # modem: telnet command line on 127.0.0.1:23, state in $STUBS_STATE_DIR/modem.json
 python3 stubs/modem.py >"$STUBS_STATE_DIR/modem.log" 2>&1 &
 pids+=($!)
@@ -30,11 +38,17 @@ head -c 8388608 /dev/zero > "$www/download.bin"
 python3 -m http.server --bind 127.0.0.1 8931 --directory "$www" >/dev/null 2>&1 & pids+=($!)
 cp stubs/bin/updater.exe "$bin/updater.exe"
 
+# Windows' tools (stubs/bin over stubs/wintools.py, nothing to start): a fresh simulated computer,
+# and Mono's machine registry (the automatic update policy) beside it instead of /etc/mono
+python3 stubs/wintools.py reset
+export MONO_REGISTRY_PATH="$STUBS_STATE_DIR/registry"
+
 # --- settings: point the program at this machine ---
 python3 stubs/settings.py "$bin/brateLix.exe.config" \
     rasana=127.0.0.1 welvebex=127.0.0.1 google=127.0.0.1 shatelland=127.0.0.1 welvebexDns1=127.0.0.1 globalDns2=127.0.0.1 \
     updateServerUrl=http://127.0.0.1:8931/version.txt downloadServerUrl=http://127.0.0.1:8931/download.bin \
+    requestManager=https://127.0.0.1:9000/Services/requestManager \
     modemIpAddress=127.0.0.1
 
 cd "$bin"
-PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all mono brateLix.exe
+PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all XDG_CONFIG_HOME="$accounts/config" mono brateLix.exe
