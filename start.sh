@@ -26,6 +26,10 @@ python3 stubs/account_service.py "$accounts" &
 pids+=($!)
 for i in $(seq 100); do [ -e "$accounts/ready" ] && break; sleep 0.1; done
 
+# modem: telnet command line on 127.0.0.1:23, state in $STUBS_STATE_DIR/modem.json
+python3 stubs/modem.py >"$STUBS_STATE_DIR/modem.log" 2>&1 &
+pids+=($!)
+
 # update and download server: the version file (keep one that is there) and a download file
 www="$STUBS_STATE_DIR/www"
 mkdir -p "$www"
@@ -43,7 +47,8 @@ export MONO_REGISTRY_PATH="$STUBS_STATE_DIR/registry"
 python3 stubs/settings.py "$bin/brateLix.exe.config" \
     rasana=127.0.0.1 welvebex=127.0.0.1 google=127.0.0.1 shatelland=127.0.0.1 welvebexDns1=127.0.0.1 globalDns2=127.0.0.1 \
     updateServerUrl=http://127.0.0.1:8931/version.txt downloadServerUrl=http://127.0.0.1:8931/download.bin \
-    requestManager=https://127.0.0.1:9000/Services/requestManager
+    requestManager=https://127.0.0.1:9000/Services/requestManager \
+    modemIpAddress=127.0.0.1
 
 cd "$bin"
 PATH="$top/stubs/bin:$PATH" MONO_IOMAP=all XDG_CONFIG_HOME="$accounts/config" mono brateLix.exe
