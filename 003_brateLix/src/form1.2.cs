@@ -62,6 +62,7 @@ namespace brateLix
                 Stream receiveStream = resp.GetResponseStream();
                 StreamReader readStream = new StreamReader(receiveStream);
                 string response = readStream.ReadToEnd();
+                resp.Close();
                 if (!response.Contains(","))
                 {
                     f.log("the response dosent have , character");

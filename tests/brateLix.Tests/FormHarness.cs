@@ -55,6 +55,8 @@ namespace brateLix.Tests
             ui.IsBackground = true;
             ui.Start();
             Assert(shown.Wait(30000), "Form1 did not open");
+            // The start-up update check runs on; a test begins once it has ended.
+            Get<Thread>("threadUpdate").Join();
             new Thread(answerDialogs) { IsBackground = true }.Start();
         }
 

@@ -58,7 +58,7 @@ namespace brateLix.Tests
         [Fact]
         public void SpeedTestShowsTheMeanInBlackAndReturnsToStart()
         {
-            h.OnUi(() => h.Get<Button>("btnDownloadFile").PerformClick());
+            h.OnUi(() => { h.Get<Button>("btnSpeedTest").PerformClick(); h.Get<Button>("btnDownloadFile").PerformClick(); });
             Assert.Equal("stop", h.Get<string>("btnDownloadMode"));
             for (int i = 0; i < 600 && h.Get<string>("btnDownloadMode") != "start"; i++) Thread.Sleep(100);
             Label speed = h.Get<Label>("lblSpeedCounter");
@@ -100,12 +100,14 @@ namespace brateLix.Tests
         {
             string started = Path.Combine(Environment.GetEnvironmentVariable("STUBS_STATE_DIR") ?? "/tmp/bratelix-stubs", "updater.log");
             File.Delete(started);
+            File.Copy(Path.Combine(FormHarness.Stubs, "bin", "updater.exe"), Path.Combine(Directory.GetCurrentDirectory(), "updater.exe"), true);
             web.Version("26,2.5.0,http://127.0.0.1:8931/setup.exe");
             h.Set("checkUpdateInBackground", false);
             h.Answer("yes");
             h.Call("threadCheckForUpdate");
             Assert.Contains("2.5.0", h.Dialogs[h.Dialogs.Count - 1]);
             Assert.Contains("در حال دریافت نسخه 2.5.0", h.Log);
+            for (int i = 0; i < 50 && !File.Exists(started); i++) Thread.Sleep(100);
             Assert.True(File.Exists(started));
         }
 
