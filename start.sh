@@ -42,6 +42,12 @@ cp stubs/bin/updater.exe "$bin/updater.exe"
 # and Mono's machine registry (the automatic update policy) beside it instead of /etc/mono
 python3 stubs/wintools.py reset
 export MONO_REGISTRY_PATH="$STUBS_STATE_DIR/registry"
+# As on Windows, the current user's Internet Settings hold ProxyEnable: 0 where there is none,
+# one that is there stays (Mono keeps that key under ~/.mono/registry).
+inet="$HOME/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/internet settings"
+mkdir -p "$inet"; [ -s "$inet/values.xml" ] || echo '<values/>' > "$inet/values.xml"
+grep -q 'name="PROXYENABLE"' "$inet/values.xml" ||
+    sed -i 's|<values/>|<values></values>|; s|</values>|<value name="PROXYENABLE" type="int">0</value></values>|' "$inet/values.xml"
 
 # --- settings: point the program at this machine ---
 python3 stubs/settings.py "$bin/brateLix.exe.config" \

@@ -17,8 +17,8 @@ namespace brateLix
                 var opened = key.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings");
                 if (opened != null)
                 {
-                    // True only when the stored value is 1; any other value, or none, counts as disabled.
-                    if (opened.GetValue("ProxyEnable".ToUpper()) as int? == 1)
+                    // True only when the stored value is 1; any other value counts as disabled.
+                    if ((int)opened.GetValue("ProxyEnable".ToUpper()) == 1)
                         return true;
                 }
             }

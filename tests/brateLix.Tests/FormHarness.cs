@@ -9,6 +9,7 @@ using System.Configuration;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using brateLix;
 
 namespace brateLix.Tests
@@ -37,6 +38,12 @@ namespace brateLix.Tests
             Setting("updateServerUrl", "http://127.0.0.1:8931/version.txt");
             Setting("downloadServerUrl", "http://127.0.0.1:8931/download.bin");
             Setting("requestManager", "https://127.0.0.1:9000/Services/requestManager");
+            // Mono's machine registry (the update policy) beside the stand-ins' state, not in /etc/mono;
+            // set before the registry is first used, as Mono reads it once.
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", System.IO.Path.Combine(Environment.GetEnvironmentVariable("STUBS_STATE_DIR") ?? "/tmp/bratelix-stubs", "registry"));
+            // As on Windows, the current user's Internet Settings hold ProxyEnable (0 where none was).
+            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings"))
+                if (key.GetValue("PROXYENABLE") == null) key.SetValue("PROXYENABLE", 0, RegistryValueKind.DWord);
         }
 
         /// <summary>The stubs/ folder of this checkout.</summary>

@@ -24,12 +24,6 @@ namespace brateLix.Tests
         private readonly FormHarness h;
         private readonly object proxyBefore;
 
-        static NetworkJobsTests()
-        {
-            // Mono's machine registry (the update policy) beside the stand-ins' state, not in /etc/mono.
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(State, "registry"));
-        }
-
         public NetworkJobsTests(FormHarness harness)
         {
             h = harness;
@@ -43,11 +37,9 @@ namespace brateLix.Tests
         public void Dispose()
         {
             Settings();
+            // Where there was no value, 0 stays behind: Windows always holds one.
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(InternetSettings))
-            {
-                if (proxyBefore == null) key.DeleteValue("PROXYENABLE", false);
-                else key.SetValue("PROXYENABLE", proxyBefore, RegistryValueKind.DWord);
-            }
+                key.SetValue("PROXYENABLE", proxyBefore ?? 0, RegistryValueKind.DWord);
         }
 
         static void Settings()
