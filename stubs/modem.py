@@ -13,9 +13,11 @@ cwmp/ACS, NAT, line, reboots) is written to $STUBS_STATE_DIR/modem.json (default
 /tmp/bratelix-stubs) after every command.
 
   python3 stubs/modem.py [--port 23] [--user admin --password admin] [--line up|down]
-                         [--collision-once] [--romreset-no-question]
+                         [--collision-once] [--romreset-no-question] [--drop COMMAND]
 --collision-once: the first "wan node save" is refused with a PVC collision.
 --romreset-no-question: "sys romreset" restores at once instead of asking "...?".
+--drop COMMAND: the session ends without a reply when that command line comes.
+As on a command line, an unquoted "wlan config 1 basic ssid" value ends at its first space.
 """
 import argparse
 import copy
@@ -150,6 +152,8 @@ class Session(socketserver.BaseRequestHandler):
             if line is None:
                 return
             print("modem: %s" % line, file=sys.stderr, flush=True)
+            if line == self.modem.args.drop:
+                return
             self.reply, self.close, self.ask = [], False, None
             with self.modem.lock:
                 self.st = self.modem.state
@@ -420,8 +424,8 @@ class Session(socketserver.BaseRequestHandler):
         (r"quit", lambda s: s.level_cmd(1, 0)),
         (r"wlan (ssid|wpapsk|channel|encrypt) (.*)", lambda s, k, v: s.in_config(s.wifi, s.WIFI_C[k], s.quoted(v))),
         (r"wlan restart", lambda s: s.in_config(s.reply.append, "wireless restarted")),
-        (r"cwmp enable", lambda s: s.in_config(s.cwmp, "active", "1")),
-        (r"cwmp inform enable", lambda s: s.in_config(s.cwmp, "periodic_enable", "1")),
+        (r"cwmp (enable|disable)", lambda s, v: s.in_config(s.cwmp, "active", "1" if v == "enable" else "0")),
+        (r"cwmp inform (enable|disable)", lambda s, v: s.in_config(s.cwmp, "periodic_enable", "1" if v == "enable" else "0")),
         (r"cwmp (server url|server username|server passwd|conreq path|conreq port|conreq username|conreq passwd|inform interval) (.*)",
          lambda s, k, v: s.in_config(s.cwmp, s.CWMP_C[k], v)),
         # D
@@ -433,8 +437,8 @@ class Session(socketserver.BaseRequestHandler):
         (r"wan add pppoe (\d+) (\d+) (.*)", wan_add),
         (r"wlan config 1 encryption wpa auto (\w+) psk (\d+) (.*)", lambda s, c, t, k: (s.wifi("key", k), s.wifi("security", "wpa-" + c))),
         (r"wlan config 1 basic channel (.*)", lambda s, v: s.wifi("channel", v)),
-        (r"wlan config 1 basic ssid (.*)", lambda s, v: s.wifi("ssid", v)),
-        (r"tr069 request enable username (\S+) password (\S+)", tr069_request),
+        (r"wlan config 1 basic ssid (.*)", lambda s, v: s.wifi("ssid", (words(v) or [""])[0])),
+        (r"tr069 request enable username (\S*) password ?(\S*)", tr069_request),
         (r"tr069 config (.*)", tr069_config),
     ]
 
@@ -453,6 +457,7 @@ def main():
     p.add_argument("--line", choices=("up", "down"), default="up")
     p.add_argument("--collision-once", action="store_true")
     p.add_argument("--romreset-no-question", action="store_true")
+    p.add_argument("--drop", help="end the session without a reply when this command comes")
     args = p.parse_args()
     server = Server((args.bind, args.port), Session)
     server.modem = Modem(args)

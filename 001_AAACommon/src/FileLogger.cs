@@ -17,9 +17,11 @@ namespace AAACommon
             try
             {
                 String basePath = AppDomain.CurrentDomain.BaseDirectory.ToString();
-                StreamWriter sw = new StreamWriter(basePath + "\\Log\\" + name + "_" + DateTime.Today.ToString("yyyyMMdd") + ".log", true);
-                sw.WriteLine("{0}, {1}", DateTime.Now, String.Format(message, objects));
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(basePath + "\\Log\\" + name + "_" + DateTime.Today.ToString("yyyyMMdd") + ".log", true))
+                {
+                    sw.WriteLine("{0}, {1}", DateTime.Now, String.Format(message, objects));
+                    sw.Close();
+                }
             }
             catch
             {

@@ -145,9 +145,10 @@ namespace AAACommon
             }
 
             int year = int.Parse(parts[0]);
-            // Two-digit years are taken as 13xx, so "02/05/09" becomes 1302, not 1402.
+            // Two-digit years take the calendar's century window (TwoDigitYearMax, 1410 by
+            // default), so "02/05/09" becomes 1402 and "99/01/01" 1399.
             if (year < 100)
-                year += 1300;
+                year = Persian.ToFourDigitYear(year);
             int month = int.Parse(parts[1]);
 
             int day = 0;
@@ -220,7 +221,7 @@ namespace AAACommon
 
             int year = int.Parse(dateParts[0]);
             if (year < 100)
-                year += 1300;
+                year = Persian.ToFourDigitYear(year);
             int month = int.Parse(dateParts[1]);
             int day = int.Parse(dateParts[2]);
 
@@ -347,22 +348,22 @@ namespace AAACommon
         }
 
         /// <summary>
-        /// Yields 1 to 23; zero is not included.
+        /// Yields 0 to 23.
         /// </summary>
         public static List<int> GetHours() {
             List<int> hours = new List<int>();
-            for (int i = 1; i < 24; i++) {
+            for (int i = 0; i < 24; i++) {
                 hours.Add(i);
             }
             return hours;
         }
 
         /// <summary>
-        /// Yields 1 to 59; zero is not included.
+        /// Yields 0 to 59.
         /// </summary>
         public static List<int> GetMinutes() {
             List<int> minutes = new List<int>();
-            for (int i = 1; i < 60; i++) {
+            for (int i = 0; i < 60; i++) {
                 minutes.Add(i);
             }
             return minutes;

@@ -21,8 +21,8 @@ namespace AAACommon
     public class SecurityHelper
     {
         /// <summary>
-        /// Returns the MD5 digest as 32 lowercase hex characters. ASCII encoding turns any
-        /// non-ASCII character into '?', so distinct Persian strings can hash alike.
+        /// Returns the MD5 digest of the UTF-8 bytes as 32 lowercase hex characters; ASCII text
+        /// gives the same bytes as in ASCII.
         /// </summary>
         public static string MD5Hash(string input)
         {
@@ -30,7 +30,7 @@ namespace AAACommon
             System.Security.Cryptography.MD5 md5Hasher = System.Security.Cryptography.MD5.Create();
 
             // Convert the input string to a byte array and compute the hash.
-            byte[] data = md5Hasher.ComputeHash(Encoding.ASCII.GetBytes(input));
+            byte[] data = md5Hasher.ComputeHash(Encoding.UTF8.GetBytes(input));
 
             // Create a new Stringbuilder to collect the bytes
             // and create a string.

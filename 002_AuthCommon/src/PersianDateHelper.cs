@@ -156,9 +156,9 @@ namespace AuthCommon
             }
 
             int year = int.Parse(parts[0]);
-            // A two-digit year is read as 13xx, e.g. "99" becomes 1399; years from 1400 on must be
-            // written in full.
-            if (year < 100) year += 1300;
+            // A two-digit year takes the calendar's century window (TwoDigitYearMax, 1410 by
+            // default), e.g. "99" becomes 1399 and "02" 1402.
+            if (year < 100) year = Persian.ToFourDigitYear(year);
             int month = int.Parse(parts[1]);
             int day = 0;
             int h = 0;
@@ -219,7 +219,7 @@ namespace AuthCommon
             }
 
             int year = int.Parse(parts[0]);
-            if (year < 100) year += 1300;
+            if (year < 100) year = Persian.ToFourDigitYear(year);
             int month = int.Parse(parts[1]);
             int day = int.Parse(parts[2]);
 
@@ -397,8 +397,7 @@ namespace AuthCommon
         public static List<int> GetHours()
         {
             List<int> Items = new List<int>();
-            // Starts at 1, so hour 0 is never offered.
-            for (int I = 1; I < 24; I++)
+            for (int I = 0; I < 24; I++)
             {
                 Items.Add(I);
             }
@@ -407,8 +406,7 @@ namespace AuthCommon
         public static List<int> GetMinutes()
         {
             List<int> Items = new List<int>();
-            // Starts at 1, so minute 0 is never offered.
-            for (int I = 1; I < 60; I++)
+            for (int I = 0; I < 60; I++)
             {
                 Items.Add(I);
             }

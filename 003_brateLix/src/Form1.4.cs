@@ -275,6 +275,8 @@ namespace brateLix
         private void btnDownloadFile_Click_1(object sender, EventArgs e)
         {
             Thread thread1 = new Thread(threadDownloadSpeedTest);
+            // A background thread, so closing the window during a test ends the process.
+            thread1.IsBackground = true;
             if (btnDownloadMode == "start")
             {
 

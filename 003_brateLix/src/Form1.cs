@@ -223,9 +223,8 @@ namespace brateLix {
             }
 
             // Records how to undo the DHCP switch below. If DHCP is already on, the dhcp_stack
-            // flag is enough. Otherwise the address and mask are copied into the STACK_CURRENT_*
-            // fields, along with the gateway just probed, which may be the configured
-            // modemIpAddress rather than the adapter's own gateway.
+            // flag is enough. Otherwise the adapter's address, mask and gateway are copied into
+            // the STACK_CURRENT_* fields.
             if (network.isDhcpEnabled(nic)) {
                 dhcp_stack = true;
                 f.log("dhcp is enabled earlieir");
@@ -235,7 +234,7 @@ namespace brateLix {
                 f.log("saving ip configuration to stack...");
                 STACK_CURRENT_IP = network.getCurrentIp(nic);
                 STACK_CURRENT_SUBNETMASK = network.getCurrentSubnetMask(nic);
-                STACK_CURRENT_DEFAULTGATEWAY = _default_gateway;
+                STACK_CURRENT_DEFAULTGATEWAY = network.getDefaultGateway(nic);
                 f.log("ip configuration saved to stack");
             }
 
@@ -485,7 +484,7 @@ namespace brateLix {
         /// Returns true when the globalDns2 address answers a ping, either at once or after the
         /// adapter's DNS is set to welvebexDns1 as primary and globalDns2 as secondary. The previous
         /// DNS setup goes into dnsObtainedAutomatically and the STACK_CURRENT_*_DNS fields, which
-        /// the refusal path reads back.
+        /// the refusal and failure paths read back.
         /// </summary>
         public bool checkGlobalDns(string nic = null) {
             bool bRes = false;
@@ -553,8 +552,16 @@ namespace brateLix {
                         return true;
                     }
                 } else {
-                    // If the probe still fails, false is returned and the new DNS entries stay in
-                    // place.
+                    // If the probe still fails, the saved DNS setup is restored and false is
+                    // returned.
+                    if (dnsObtainedAutomatically)
+                        dns.setDns(nic, "automatically", "automatically");
+                    else {
+                        dns.setDns(nic, STACK_CURRENT_PRIMARY_DNS, "primary");
+                        if (STACK_CURRENT_SECONDARY_DNS != null) {
+                            dns.setDns(nic, STACK_CURRENT_SECONDARY_DNS, "secondary");
+                        }
+                    }
                     notification("ارتباط شما به صورت صحیح با دی ان اس های جهانی برقرار نمی شود. لطفا با پشتیبانی تماس بگیرید.");
                     f.log("we did every thing we could, Contact CS");
                     return false;

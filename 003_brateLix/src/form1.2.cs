@@ -346,7 +346,9 @@ namespace brateLix
             }
             catch(System.Exception e)
             {
+                enableAll(true);
                 f.log(e.Message);
+                notification("خطایی رخ داد لطفا مجددا تلاش فرمایید");
             }
         }
 
@@ -581,8 +583,11 @@ namespace brateLix
                 notification("تنظیمات با موفقیت ذخیره شدند");
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                enableAll(true);
+                f.log(e.Message);
+                notification("خطایی رخ داد لطفا مجددا تلاش فرمایید");
             }
         }
 
@@ -780,14 +785,23 @@ namespace brateLix
                     return;
                 }
                 notification("ذخیره سازی");
-                m.wlanSave();
+                if (!m.wlanSave())
+                {
+                    m.disconnect();
+                    enableAll(true);
+                    notification("خطا. ذخیره سازی");
+                    return;
+                }
                 notification("تنظیمات با موفقیت ذخیره شدند");
                 m.disconnect();
                 enableAll(true);
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                enableAll(true);
+                f.log(e.Message);
+                notification("خطایی رخ داد لطفا مجددا تلاش فرمایید");
             }
         }
 
@@ -1067,7 +1081,7 @@ namespace brateLix
             proc.Start();
             proc.WaitForExit();
             string output = proc.StandardOutput.ReadToEnd();
-            if (output.Contains("Successfully"))
+            if (proc.ExitCode == 0)
             {
                 notification("کش دی ان اس با موفقیت پاکسازی شد");
             }

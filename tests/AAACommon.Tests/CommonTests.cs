@@ -48,6 +48,12 @@ namespace AAACommon.Tests
         }
 
         [Fact]
+        public void MD5HashTellsPersianTextsOfOneLengthApart()
+        {
+            Assert.NotEqual(SecurityHelper.MD5Hash("سلام"), SecurityHelper.MD5Hash("درود"));
+        }
+
+        [Fact]
         public void SecurityHeaderTravelsAsSoapHeaderXml()
         {
             SecurityHeader header = new SecurityHeader { OperatorId = 7, OperatorName = "op", Roles = new[] {

@@ -32,6 +32,7 @@ namespace AAACommon.Tests
         [InlineData("1402/05/09", 2023, 7, 31, 0, 0)]
         [InlineData("1402/5/9 14:30", 2023, 7, 31, 14, 30)]
         [InlineData("99/01/01", 2020, 3, 20, 0, 0)]
+        [InlineData("02/05/09", 2023, 7, 31, 0, 0)]
         [InlineData("1403/12/30", 2025, 3, 20, 0, 0)]
         public void PersianTextToDateTime(string text, int y, int m, int d, int hh, int mm)
         {
@@ -91,10 +92,10 @@ namespace AAACommon.Tests
         [Fact]
         public void HourAndMinuteLists()
         {
-            Assert.Equal(23, PersianDateHelper.GetHours().Count);
-            Assert.Equal(new[] { 1, 23 }, new[] { PersianDateHelper.GetHours()[0], PersianDateHelper.GetHours()[22] });
-            Assert.Equal(59, PersianDateHelper.GetMinutes().Count);
-            Assert.Equal(new[] { 1, 59 }, new[] { PersianDateHelper.GetMinutes()[0], PersianDateHelper.GetMinutes()[58] });
+            Assert.Equal(24, PersianDateHelper.GetHours().Count);
+            Assert.Equal(new[] { 0, 23 }, new[] { PersianDateHelper.GetHours()[0], PersianDateHelper.GetHours()[23] });
+            Assert.Equal(60, PersianDateHelper.GetMinutes().Count);
+            Assert.Equal(new[] { 0, 59 }, new[] { PersianDateHelper.GetMinutes()[0], PersianDateHelper.GetMinutes()[59] });
         }
     }
 }

@@ -23,7 +23,8 @@ namespace AuthCommon.Tests
         [Theory]
         [InlineData("1402/05/09 09:05", 1402)]
         [InlineData("1402/5/9 9:5", 1402)]
-        [InlineData("02/05/09 09:05", 1302)]
+        [InlineData("02/05/09 09:05", 1402)]
+        [InlineData("99/05/09 09:05", 1399)]
         public void PersianTextToDateTime(string text, int year)
         {
             Assert.Equal(PersianDateHelper.Persian.ToDateTime(year, 5, 9, 9, 5, 0, 0), PersianDateHelper.PersianToDateTime(text));
@@ -79,8 +80,8 @@ namespace AuthCommon.Tests
         [Fact]
         public void HourAndMinuteLists()
         {
-            Assert.Equal(new[] { 1, 23, 23 }, new[] { PersianDateHelper.GetHours()[0], PersianDateHelper.GetHours()[22], PersianDateHelper.GetHours().Count });
-            Assert.Equal(new[] { 1, 59, 59 }, new[] { PersianDateHelper.GetMinutes()[0], PersianDateHelper.GetMinutes()[58], PersianDateHelper.GetMinutes().Count });
+            Assert.Equal(new[] { 0, 23, 24 }, new[] { PersianDateHelper.GetHours()[0], PersianDateHelper.GetHours()[23], PersianDateHelper.GetHours().Count });
+            Assert.Equal(new[] { 0, 59, 60 }, new[] { PersianDateHelper.GetMinutes()[0], PersianDateHelper.GetMinutes()[59], PersianDateHelper.GetMinutes().Count });
         }
     }
 }

@@ -5,6 +5,7 @@
  */
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
@@ -127,6 +128,28 @@ namespace brateLix.Tests
                 Assert.Equal(key, ModemStandIn.State("windows.json", "profiles", "WELVEBEX", "key"));
         }
 
+        [Fact]
+        public void WifiNameWithASpaceIsSavedWhole()
+        {
+            Model(E);
+            Wifi("My Home", "homekey123", "11");
+            h.Answer("Ethernet");
+            h.Call("threadConfigWifi");
+            Assert.Equal("My Home", modem["wifi", "ssid"]);
+        }
+
+        [Fact]
+        public void WifiSaveWithoutTheModemsAnswerIsAFailure()
+        {
+            modem.Start("--drop", "\"rtwlan node save\"");
+            Model(A);
+            Wifi("Home", "homekey123", "11");
+            h.Answer("Ethernet");
+            h.Call("threadConfigWifi");
+            Assert.Contains("خطا. ذخیره سازی", h.Log);
+            Assert.DoesNotContain("تنظیمات با موفقیت ذخیره شدند", h.Log);
+        }
+
         [Theory]
         [InlineData("", "", "6", "لطفا همه موارد را تکمیل نمایید")]
         [InlineData("Home", "short", "6", "رمز عبور وایرلس بایستی حد اقل8کاراکتر باشد")]
@@ -154,6 +177,20 @@ namespace brateLix.Tests
             h.Call("threadConfigAdsl");
             Assert.Contains("تنظیمات با موفقیت ذخیره شدند", h.Log);
             Assert.Equal("user1", modem[table, entry, field]);
+        }
+
+        [Fact]
+        public void AdslSaveAgainReplacesTheListedConnection()
+        {
+            Model(C);
+            foreach (string user in new[] { "user1", "user2" })
+            {
+                Adsl(user, "pass1", "0", "35");
+                h.Answer("Ethernet");
+                h.Call("threadConfigAdsl");
+            }
+            Assert.Equal("user2", modem["wan_interfaces", "pppoe1", "username"]);
+            Assert.Null(modem["wan_interfaces", "pppoe2"]);
         }
 
         [Theory]
@@ -204,11 +241,25 @@ namespace brateLix.Tests
         public void EnableAcsSetsTheAcsServer(string model)
         {
             Model(model);
+            GlobalData data = h.Get<GlobalData>("globalData");
+            data.setCpeUsername("cpeuser");
+            data.setCpePassword("cpepass");
             h.Answer("Ethernet");
             h.Call("threadAcs");
             Assert.Contains("فعال سازی با موفقیت انجام شد", h.Log);
             Assert.Equal("http://acs.example:9675", modem["cwmp", "acs_url"]);
             Assert.Equal("3600", modem["cwmp", "periodic_interval"]);
+            Assert.Equal(new[] { "cpeuser", "cpepass" }, new[] { modem["cwmp", "cpe_username"], modem["cwmp", "cpe_password"] });
+        }
+
+        [Fact]
+        public void AcsSwitchedOffStaysOff()
+        {
+            IModem m = new ModemTypeC();
+            Assert.True(m.connect("127.0.0.1", 23) && m.login("admin", "admin"));
+            Assert.True(m.switchOn("1") && m.switchOn("0"));
+            m.disconnect();
+            Assert.Equal("0", modem["cwmp", "active"]);
         }
 
         [Theory]
@@ -267,17 +318,27 @@ namespace brateLix.Tests
                 new[] { "ppp_username", "ppp_password", "vpi", "vci", "mux", "nat" }.Select(k => modem["wan_nodes", "1", k]));
         }
 
+        /// <summary>The modem writes margins with a dot; a Persian computer's decimal point is "/".</summary>
         [Theory]
         [InlineData("up", 12.5f, 9f)]
         [InlineData("down", -1f, -1f)]
         public void LineMarginsAreParsed(string line, float down, float up)
         {
             modem.Start("--line", line);
-            foreach (IModem m in new IModem[] { new ModemTypeA(), new ModemTypeC() })
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("fa-IR");
+            try
             {
-                Assert.True(m.connect("127.0.0.1", 23) && m.login("admin", "admin"));
-                Assert.Equal(new[] { down, up }, new[] { m.downStream(), m.upStream() });
-                m.disconnect();
+                foreach (IModem m in new IModem[] { new ModemTypeA(), new ModemTypeB(), new ModemTypeC() })
+                {
+                    Assert.True(m.connect("127.0.0.1", 23) && m.login("admin", "admin"));
+                    Assert.Equal(new[] { down, up }, new[] { m.downStream(), m.upStream() });
+                    m.disconnect();
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 

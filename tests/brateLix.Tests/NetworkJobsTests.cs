@@ -383,6 +383,20 @@ namespace brateLix.Tests
         }
 
         /// <summary>
+        /// checkGlobalDns: the global DNS answers neither before nor after the DNS change, so the
+        /// static DNS that was there before is put back.
+        /// </summary>
+        [Fact]
+        public void UnreachableGlobalDnsRestoresTheDnsSetup()
+        {
+            Run("netsh.exe", "interface ip set dns name=\"Ethernet\" static 127.0.0.3 primary");
+            Run("netsh.exe", "interface ip add dns name=\"Ethernet\" 127.0.0.4 index=2");
+            FormHarness.Setting("globalDns2", Dead);
+            Assert.False((bool)h.Call("checkGlobalDns", "Ethernet"));
+            Assert.Matches(@"Statically Configured DNS Servers:\s+127\.0\.0\.3\s+127\.0\.0\.4\s", Config("Ethernet"));
+        }
+
+        /// <summary>
         /// checkUrlAvalability: the page answers once the proxy is off (the page setting is
         /// pointed at this machine as soon as the proxy is switched off); the refusal turns it on again.
         /// </summary>

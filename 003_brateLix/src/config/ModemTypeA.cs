@@ -228,15 +228,15 @@ namespace brateLix.config
 			else
 			{
 				// The margin is read from the third line of the reply. For "noise margin
-				// downstream: 12.5 db", removing the label and "db" and trimming leaves "12.5".
-				// float.Parse throws if the reply has fewer than three lines or if the text is not
-				// a number.
+				// downstream: 12.5 db", removing the label and "db" and trimming leaves "12.5",
+				// read with a dot as the decimal point whatever the computer's culture. float.Parse
+				// throws if the reply has fewer than three lines or if the text is not a number.
 				string[] lines=response.Split(new char[]{'\n'});
 				string tmp=lines[2];
 				tmp = tmp.Replace("noise margin downstream:","");   
 				tmp=tmp.Replace("db","");
 				tmp=tmp.Trim();
-				return float.Parse(tmp);
+				return float.Parse(tmp,System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -254,7 +254,7 @@ namespace brateLix.config
 				tmp = tmp.Replace("noise margin upstream:","");   
 				tmp=tmp.Replace("db","");
 				tmp=tmp.Trim();
-				return float.Parse(tmp);			
+				return float.Parse(tmp,System.Globalization.CultureInfo.InvariantCulture);			
 			}
 		}
 

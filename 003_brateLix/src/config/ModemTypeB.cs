@@ -159,8 +159,9 @@ namespace brateLix.config
 					string gateway=option.get("modemIpAddress");
 					if(gateway==null || gateway=="[default]")
 						gateway=this.network.getModemIp();
-					// connect replaces tel with a new session on port 23, so the SSID commands go
-					// through that new connection.
+					// The first session is closed and connect opens a new one on port 23, so the
+					// SSID commands go through that new connection.
+					tel.disconnect();
 					if(connect(gateway,23))
 					{
 						if(login(gd.getModemLogin(),gd.getModemPassword()))
@@ -244,7 +245,7 @@ namespace brateLix.config
 				tmp = tmp.Replace("noise margin downstream:","");   
 				tmp=tmp.Replace("db","");
 				tmp=tmp.Trim();
-				return float.Parse(tmp);
+				return float.Parse(tmp,System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -260,7 +261,7 @@ namespace brateLix.config
 				tmp = tmp.Replace("noise margin upstream:","");   
 				tmp=tmp.Replace("db","");
 				tmp=tmp.Trim();
-				return float.Parse(tmp);			
+				return float.Parse(tmp,System.Globalization.CultureInfo.InvariantCulture);			
 			}
 		}
 		

@@ -230,7 +230,7 @@ namespace brateLix.config
 			
 			tmp=tmp.Trim();
 			
-			return float.Parse(tmp);
+			return float.Parse(tmp,System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		public float upStream()
@@ -257,16 +257,16 @@ namespace brateLix.config
 			
 			tmp=tmp.Trim();
 			
-			return float.Parse(tmp);
+			return float.Parse(tmp,System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		public bool switchOn(string state)
 		{
-			// Re-enters the shell and configuration mode. state is never sent, so this method
-			// always enables cwmp.
+			// Re-enters the shell and configuration mode. A state of "1" enables cwmp and any other
+			// state disables it.
 			tel.sendCommand("sh",5000);
 			tel.sendCommand("configuration",5000);
-			if(tel.sendCommand("cwmp enable",5000)==null) return false;
+			if(tel.sendCommand("cwmp "+(state=="1"?"enable":"disable"),5000)==null) return false;
 			return true;
 		}
 		
@@ -314,8 +314,8 @@ namespace brateLix.config
 		
 		public bool periodicEnable(string state)
 		{
-			// state is not sent; this method always enables periodic inform.
-			if(tel.sendCommand("cwmp inform enable",5000)==null) return false;
+			// A state of "1" enables periodic inform and any other state disables it.
+			if(tel.sendCommand("cwmp inform "+(state=="1"?"enable":"disable"),5000)==null) return false;
 			return true;
 		}
 		

@@ -22,7 +22,7 @@ namespace brateLix.config
 		private Network network=new Network();
 		private long vpi,vci,perInterval;
 		private int wifiChannel;
-		private string wifiName,acsurl,acsusername,acspassword,encap,pppusername,ppppassword,nat;
+		private string wifiName,acsurl,acsusername,acspassword,cpeusername,cpepassword,encap,pppusername,ppppassword,nat;
 		
 		public bool connect(string ipAddress,int port)
 		{
@@ -151,15 +151,16 @@ namespace brateLix.config
 					string gateway=option.get("modemIpAddress");
 					if(gateway==null || gateway=="[default]")
 					  gateway=network.getModemIp();
-					// connect replaces tel, so the channel and SSID go through a new session on
-					// port 23; the channel is 0 if channel was never called.
+					// The first session is closed and connect opens a new one on port 23 for the
+					// channel and SSID; the channel is 0 if channel was never called.
+					tel.disconnect();
 					if(connect(gateway,23))
 					{
 						if(login(gd.getModemLogin(),gd.getModemPassword()))
 						{
 							tel.sendCommand("wlan config 1 basic channel "+this.wifiChannel,5000);
-							// Both replies are ignored, and the SSID is sent without quotes.
-							tel.sendCommand("wlan config 1 basic ssid "+wifiName,5000);
+							// Both replies are ignored; the SSID is quoted so it can hold spaces.
+							tel.sendCommand("wlan config 1 basic ssid \""+wifiName+"\"",5000);
 							return true;
 						}
 						else
@@ -259,11 +260,13 @@ namespace brateLix.config
 		
 		public bool cpeUsername(string username)
 		{
+			this.cpeusername=username;
 			return true;
 		}
 
 		public bool cpePassword(string password)
 		{
+			this.cpepassword=password;
 			return true;
 		}
 
@@ -280,10 +283,10 @@ namespace brateLix.config
 		
 		public bool acsSave()
 		{
-			// Enables connection requests with fixed credentials and ignores the reply. It then
-			// sends the interval, URL, username and password in that order as one command, and
-			// only the reply to that command decides the result.
-			tel.sendCommand("tr069 request enable username admin password admin",5000);
+			// Enables connection requests with the cpeUsername and cpePassword values and ignores
+			// the reply. It then sends the interval, URL, username and password in that order as
+			// one command, and only the reply to that command decides the result.
+			tel.sendCommand("tr069 request enable username "+cpeusername+" password "+cpepassword,5000);
 			if(tel.sendCommand("tr069 config "+perInterval+" "+acsurl+" "+acsusername+" "+acspassword,1000*10)==null) return false;
 			return true;
 		}
