@@ -20,7 +20,6 @@ namespace AAACommon
                 using (StreamWriter sw = new StreamWriter(basePath + "\\Log\\" + name + "_" + DateTime.Today.ToString("yyyyMMdd") + ".log", true))
                 {
                     sw.WriteLine("{0}, {1}", DateTime.Now, String.Format(message, objects));
-                    sw.Close();
                 }
             }
             catch
