@@ -16,7 +16,7 @@ namespace AAACommon
             // dropped.
             try
             {
-                String basePath = AppDomain.CurrentDomain.BaseDirectory.ToString();
+                String basePath = AppDomain.CurrentDomain.BaseDirectory;
                 using (StreamWriter sw = new StreamWriter(basePath + "\\Log\\" + name + "_" + DateTime.Today.ToString("yyyyMMdd") + ".log", true))
                 {
                     sw.WriteLine("{0}, {1}", DateTime.Now, String.Format(message, objects));

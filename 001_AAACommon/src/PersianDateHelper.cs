@@ -93,9 +93,9 @@ namespace AAACommon
                 string PersianDayName = ToPersianDayName(date);
                 int PersianYear = Persian.GetYear(date);
                 string PersianMonthName = ToPersianMonthName(Persian.GetMonth(date));
-                int D = Persian.GetDayOfMonth(date);
+                int PersianDay = Persian.GetDayOfMonth(date);
 
-                string PersianDate = String.Format("{0} {1} {2} {3:D2}", PersianDayName, D, PersianMonthName, PersianYear);
+                string PersianDate = String.Format("{0} {1} {2} {3:D2}", PersianDayName, PersianDay, PersianMonthName, PersianYear);
                 return PersianDate;
             }
             catch { return ""; }
