@@ -167,15 +167,15 @@ namespace AuthCommon
             int ms = 0;
             if (parts[2].Contains(":"))
             {
-                string[] ttt = parts[2].Split(' ');
-                day = int.Parse(ttt[0]);
+                string[] dayTime = parts[2].Split(' ');
+                day = int.Parse(dayTime[0]);
                 // The time is read from the first space-separated token after the whole string, so
                 // exactly one space between the date and the time is expected.
-                string[] tttt = persian.Split(' ')[1].Split(':');
-                h = int.Parse(tttt[0]);
-                if (tttt.Length > 1) m = int.Parse(tttt[1]);
-                if (tttt.Length > 2) s = int.Parse(tttt[2]);
-                if (tttt.Length > 3) ms = int.Parse(tttt[3]);
+                string[] times = persian.Split(' ')[1].Split(':');
+                h = int.Parse(times[0]);
+                if (times.Length > 1) m = int.Parse(times[1]);
+                if (times.Length > 2) s = int.Parse(times[2]);
+                if (times.Length > 3) ms = int.Parse(times[3]);
             }
             else
             {
@@ -201,15 +201,15 @@ namespace AuthCommon
         {
             int hour = 0;
             int minute = 0;
-            int orStrLast2LeftIndex = persian.IndexOf(":");
+            int timeIndex = persian.IndexOf(":");
 
-            if (!(orStrLast2LeftIndex == -1))
+            if (timeIndex != -1)
             {
-                hour = Convert.ToInt32(persian.Substring(orStrLast2LeftIndex - 2, 2));
-                minute = Convert.ToInt32(persian.Substring(orStrLast2LeftIndex + 1, 2));
+                hour = Convert.ToInt32(persian.Substring(timeIndex - 2, 2));
+                minute = Convert.ToInt32(persian.Substring(timeIndex + 1, 2));
                 // Removes from the hour onward, keeping the date and any trailing space; int.Parse
                 // accepts that surrounding whitespace.
-                persian = persian.Remove(orStrLast2LeftIndex - 2);
+                persian = persian.Remove(timeIndex - 2);
             }
 
             string[] parts = persian.Split('/');
@@ -233,20 +233,18 @@ namespace AuthCommon
         {
             try
             {
-                return new DateTime?(PersianToDateTime(persian));
+                return PersianToDateTime(persian);
             }
             catch
             {
-                DateTime? date;
-                date = null;
-                return date;
+                return null;
             }
         }
 
         public static DateTime? GetFirstDayOfThisPersianMonth()
         {
             // Steps back to Persian day 1 of the current month and keeps the current time of day.
-            return new DateTime?(DateTime.Now.AddDays(1 - Persian.GetDayOfMonth(DateTime.Now)));
+            return DateTime.Now.AddDays(1 - Persian.GetDayOfMonth(DateTime.Now));
         }
 
         /// <summary>
@@ -382,8 +380,8 @@ namespace AuthCommon
             do
             {
                 res.Months++;
-                DateTime tryer = Persian.AddMonths(start, res.Months);
-                if (tryer > end) break;
+                DateTime probe = Persian.AddMonths(start, res.Months);
+                if (probe > end) break;
             }
             while (true);
             res.Months--;
@@ -396,21 +394,21 @@ namespace AuthCommon
 
         public static List<int> GetHours()
         {
-            List<int> Items = new List<int>();
-            for (int I = 0; I < 24; I++)
+            List<int> hours = new List<int>();
+            for (int i = 0; i < 24; i++)
             {
-                Items.Add(I);
+                hours.Add(i);
             }
-            return Items;
+            return hours;
         }
         public static List<int> GetMinutes()
         {
-            List<int> Items = new List<int>();
-            for (int I = 0; I < 60; I++)
+            List<int> minutes = new List<int>();
+            for (int i = 0; i < 60; i++)
             {
-                Items.Add(I);
+                minutes.Add(i);
             }
-            return Items;
+            return minutes;
         }
     }
 }
