@@ -25,10 +25,10 @@ namespace brateLix.traffic.Interfaces
         /// <summary>
         /// Set by Authenticate; reset to null whenever authentication returns false or throws.
         /// </summary>
-        private IServices _upperService;
+        private IServices _service;
         public bool Authenticate(string username, string password)
         {
-            _upperService = this.getService(username, password);
+            _service = this.getService(username, password);
 
             // Registers on the process-wide ServicePointManager, so every HTTPS request in the
             // process accepts a server certificate only when there are no policy errors.
@@ -41,11 +41,11 @@ namespace brateLix.traffic.Interfaces
             // false.
             try
             {
-                if (!_upperService.Authenticate())
+                if (!_service.Authenticate())
                 {
                     this._username = null;
                     this._password = null;
-                    this._upperService = null;
+                    this._service = null;
                     return false;
                 }
             }
@@ -53,7 +53,7 @@ namespace brateLix.traffic.Interfaces
             {
                 this._username = null;
                 this._password = null;
-                this._upperService = null;
+                this._service = null;
                 return false;
             }
 
@@ -70,14 +70,14 @@ namespace brateLix.traffic.Interfaces
         /// </summary>
         public Customer GetCustomerSummerizeInfo()
         {
-            var cust = _upperService.GetCustomerSummerizeInfo();
-            var custb = _upperService.GetCustomerBaseInfo();
-            var ccc = convert(cust);
-            if (ccc != null)
-                ccc.BillingPeriod = Convertor.NumberToText(custb.BillingPeriod.ToInt32());
-            if (cust != null)
+            var summary = _service.GetCustomerSummerizeInfo();
+            var baseInfo = _service.GetCustomerBaseInfo();
+            var customer = convert(summary);
+            if (customer != null)
+                customer.BillingPeriod = Convertor.NumberToText(baseInfo.BillingPeriod.ToInt32());
+            if (summary != null)
             {
-                return ccc;
+                return customer;
             }
             else
             {
@@ -90,7 +90,7 @@ namespace brateLix.traffic.Interfaces
         /// </summary>
         public Session GetOnlineSession()
         {
-            SessionDto s = _upperService.GetOnlineSession();
+            SessionDto s = _service.GetOnlineSession();
             if (s != null)
             {
                 return convert(s);
@@ -104,11 +104,11 @@ namespace brateLix.traffic.Interfaces
 
         public brateLix.Model.Traffic CaclulateUserTrafics()
         {
-            var trf = _upperService.CaclulateUserTrafics();
+            var traffic = _service.CaclulateUserTrafics();
 
-            if (trf != null)
+            if (traffic != null)
             {
-                return convert(trf);
+                return convert(traffic);
             }
             else
             {
@@ -124,7 +124,7 @@ namespace brateLix.traffic.Interfaces
         {
             try
             {
-                return _upperService.GetCurrentWelvebexTrayVersion();
+                return _service.GetCurrentWelvebexTrayVersion();
             }
             catch (Exception)
             {
@@ -213,10 +213,10 @@ namespace brateLix.traffic.Interfaces
             var bind = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
             bind.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
             var ep = new EndpointAddress(new brateLix.utlities.Url().get("requestManager"));
-            var port = new ChannelFactory<IServices>(bind, ep);
-            port.Credentials.UserName.UserName = username;
-            port.Credentials.UserName.Password = password;
-            return port.CreateChannel();
+            var factory = new ChannelFactory<IServices>(bind, ep);
+            factory.Credentials.UserName.UserName = username;
+            factory.Credentials.UserName.Password = password;
+            return factory.CreateChannel();
         }
     }
 }
