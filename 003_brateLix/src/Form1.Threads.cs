@@ -253,7 +253,7 @@ namespace brateLix
                     return;
                 }
                 notification("فعال سازی");
-                if (!m.switchOn(globalData.getSwitchON()))
+                if (!m.switchOn(globalData.getSwitchOn()))
                 {
                     m.disconnect();
                     enableAll(true);

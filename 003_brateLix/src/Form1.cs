@@ -199,7 +199,7 @@ namespace brateLix {
         /// false after a change restores the setup saved before the DHCP switch.
         /// </summary>
         public bool checkModem(string nic = null) {
-            string _default_gateway = null, era2 = null;
+            string _default_gateway = null, manualIp = null;
             bool res = false, dhcp_stack = false;
             // Cleared first so that a restore never reuses values saved by an earlier call. When
             // DHCP was already on, they stay null and the restore paths ignore them.
@@ -330,7 +330,7 @@ namespace brateLix {
                 } else {
                     // Last resort: the user is asked for the modem's address. myInputBox returns
                     // null when nothing was entered, and that case is handled separately below.
-                    era2 = "";
+                    manualIp = "";
                     this.Invoke((MethodInvoker)(delegate ()
                     {
                         user_input_ip = myInputBox.ShowBox("آدرس آی پی", "مشترک گرامی، آدرس آی پی مودم شما آدرسی به جز 192.168.1.1 می باشد. لطفا در صورت اطلاع از آدرس آی پی مودم، آن را در کادر زیر وارد نمایید.", "تایید");
@@ -343,9 +343,9 @@ namespace brateLix {
                             f.log("user entered a valid ip");
 
                             String[] portions = user_input_ip.Split('.');
-                            era2 = portions[0] + "." + portions[1] + "." + portions[2] + "." + 55;
+                            manualIp = portions[0] + "." + portions[1] + "." + portions[2] + "." + 55;
 
-                            network.setOptions(nic, era2, "255.255.255.0", user_input_ip);
+                            network.setOptions(nic, manualIp, "255.255.255.0", user_input_ip);
 
                             // Four pings of the user's address, about a second apart.
                             for (int i = 0; i <= 3; i++) {

@@ -49,11 +49,7 @@ namespace brateLix
         private int channel = 6;
         private String model;
         private String brand;
-        /// <summary>
-        /// Despite its name, this holds the minimum key length, which is read and written through
-        /// getMinimumWifiKeyLength and setMinimumWifiKeyLength.
-        /// </summary>
-        private int wifiKeyLength = 8;
+        private int minimumWifiKeyLength = 8;
         private int pppUsernameMinimumLength = 1;
         private int pppPasswordMinimumLength = 1;
         private String encryptionType;
@@ -172,10 +168,10 @@ namespace brateLix
         }
 
         public void setMinimumWifiKeyLength(int value){
-            this.wifiKeyLength = value;
+            this.minimumWifiKeyLength = value;
         }
         public int getMinimumWifiKeyLength(){
-            return wifiKeyLength;
+            return minimumWifiKeyLength;
         }
         public void setMinimumPppUserNameLength(int value)
         {
@@ -200,11 +196,7 @@ namespace brateLix
             return this.brand;
         }
 
-        /// <summary>
-        /// The getter is spelled getSwitchON while the setter is setSwitchOn, and both use the
-        /// switchOn field.
-        /// </summary>
-        public String getSwitchON(){
+        public String getSwitchOn(){
             return this.switchOn;
         }
         public void setSwitchOn(String value){
