@@ -295,7 +295,7 @@ namespace brateLix
                 // Any exception from a sample or a UI call ends the test. The error is logged, a
                 // generic error notice is shown, and the same start-state reset runs as on the
                 // other exits.
-                f.log("error: " + e.Message.ToString());
+                f.log("error: " + e.Message);
                 notification("خطا");
                 btnDownloadMode = "start";
                 enableAll(true);
@@ -762,8 +762,6 @@ namespace brateLix
             {
                 String data = txtLog.Text;
 
-                SaveFileDialog dialog = new SaveFileDialog();
-
                 SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 
                 // The filter offers .txt first, and the suggested file name is "log".
@@ -842,7 +840,7 @@ namespace brateLix
         /// </summary>
         private void dropDownNic_SelectedIndexChanged(object sender, EventArgs e)
         {
-            dropDownNicSelectedItem = (string)dropDownNic.Text;
+            dropDownNicSelectedItem = dropDownNic.Text;
         }
 
         /// <summary>
@@ -903,7 +901,7 @@ namespace brateLix
         private void dropDownSelectModem_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            globalData.setBrand((String)dropDownSelectModem.Text);
+            globalData.setBrand(dropDownSelectModem.Text);
             switch (dropDownSelectModem.Text)
             {
                 case "ZyXEL DEL 1201":

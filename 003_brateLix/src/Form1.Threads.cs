@@ -55,8 +55,7 @@ namespace brateLix
 
                 //check the server's response
                 f.log("current version: "+f.getCurrentVersionCode());
-                string webUrl = option.get("updateServer");
-                webUrl = url.get("updateServerUrl");
+                string webUrl = url.get("updateServerUrl");
                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create(webUrl);
                 HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
                 Stream receiveStream = resp.GetResponseStream();
@@ -198,8 +197,7 @@ namespace brateLix
                 enableAll(false);
 
                 //if the option does not get modem's ip or return [default] it is going to grab it from the default gateway
-                string ip = null;
-                ip = option.get("modemIpAddress");
+                string ip = option.get("modemIpAddress");
                 if (ip == null || ip == "[default]")
                 {
                     ip = network.getModemIp(nic);
@@ -458,8 +456,7 @@ namespace brateLix
                 enableAll(false);
 
                 //if the option does not get modem's ip or return [default] it is going to grab it from the default gateway
-                string ip = null;
-                ip = option.get("modemIpAddress");
+                string ip = option.get("modemIpAddress");
                 if(ip == null || ip == "[default]")
                 {
                     ip = network.getModemIp(nic);
@@ -692,8 +689,7 @@ namespace brateLix
                 enableAll(false);
 
                 //modem ip address
-                string ip = null;
-                ip = option.get("modemIpAddress");
+                string ip = option.get("modemIpAddress");
                 if (ip == null || ip == "[default]")
                 {
                     ip = network.getModemIp(nic);

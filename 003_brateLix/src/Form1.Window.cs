@@ -21,7 +21,7 @@ namespace brateLix
 {
     public partial class Form1 : Form
     {
-        #region M3th
+        #region Links and window
         /// <summary>
         /// The link buttons below each pass a page address to Process.Start, which has the shell
         /// open it in the default browser; an exception from the shell is not caught here.
@@ -63,8 +63,8 @@ namespace brateLix
 
 
         /// <summary>
-        /// Application.Exit closes all forms, but threads started by the save and speed-test
-        /// buttons are foreground threads by default, so the process keeps running until they end.
+        /// Application.Exit closes all forms, but threads started by the save buttons are
+        /// foreground threads by default, so the process keeps running until they end.
         /// </summary>
         private void btnClose_Click(object sender, EventArgs e)
         {
@@ -160,7 +160,7 @@ namespace brateLix
 
      
 
-   #region
+        #region Modem settings
 
         /// <summary>
         /// Passes the selected text to globalData.setBrand before choosing a picture, so the brand
